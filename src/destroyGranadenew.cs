@@ -79,11 +79,12 @@ public virtual void playsound(){
 }
 
 /// <summary>
-/// playam3 is not scheduled here, so enemies tagged "rifleenemy3" are not affected by this blast.
+/// Schedules the deaths: "rifleenemy" and "rifleenemy3" enemies at 1 s, "gunenemy" ones at 1.5 s.
 /// </summary>
 public virtual void enemyDeath1(){
 
 	Invoke("playam", 1.0f);
+	Invoke("playam3", 1.0f);
 	 Invoke("playam2", 1.5f);
 
 }
