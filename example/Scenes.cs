@@ -157,13 +157,13 @@ public static class Scenes
 		{
 			var at = new Vector3(i % 2 == 0 ? -3 : 3, 0, 25 + 5 * i);
 			if (i % 4 == 0)
-				Add<StaticEnemyAI>(Enemy(wave, "Enemy1a", "rifleenemy4", at));
-			else if (i % 4 == 1)
-				Add<StaticEnemyAI>(Enemy(wave, "gunenemya", "gunenemy4", at));
-			else if (i % 4 == 2)
-				Add<StaticEnemyAI>(Enemy(wave, "tower enemy", "towerenemy", at));
-			else
 				Add<soldierStaticAI>(Enemy(wave, "gunenemyb", "gunenemy3", at));
+			else if (i % 4 == 1)
+				Add<StaticEnemyAI>(Enemy(wave, "Enemy1a", "rifleenemy4", at));
+			else if (i % 4 == 2)
+				Add<StaticEnemyAI>(Enemy(wave, "gunenemya", "gunenemy4", at));
+			else
+				Add<StaticEnemyAI>(Enemy(wave, "tower enemy", "towerenemy", at));
 			return null;
 		}, out _);
 		GameObject enemies4b = Backup(waves[4], b => Add<StaticEnemyAI>(Enemy(b, "Enemy1b", "rifleenemy4", new Vector3(0, 0, 50))));
@@ -199,6 +199,9 @@ public static class Scenes
 		Transform[] patrolPoints = Enumerable.Range(1, points).Select(i => Make("PatrolPoint" + i, new Vector3(0, y, z0 + 5 * i)).transform).ToArray();
 		Add<TPatrol>(player, "patrolPoints", patrolPoints);
 		Add<PlayerRelativeControl>(player, "moveJoystick", Stick("Move Joystick", 0), "rotateJoystick", Stick("Rotate Joystick", 700));
+		CharacterController body = player.GetComponent<CharacterController>();
+		body.center = new Vector3(0, 1.5f, 0);
+		body.height = 3;
 		GameObject barrelButton = Make("Barrel Button");
 		barrelButton.SetActive(false);
 		GameObject hud = Make("GameController");

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -35,6 +36,42 @@ static class Game
 	}
 
 	public static GameObject Find(string name) => GameObject.Find(name);
+	/// <summary>Takes every active object of those names out of play.</summary>
+	public static void Hide(params string[] names)
+	{
+		foreach (string name in names)
+			for (GameObject o; (o = Find(name)) != null;)
+				o.SetActive(false);
+	}
+
+	public static bool Playing(string name, string clip) => Find(name).GetComponent<Animation>().IsPlaying(clip);
+
+	/// <summary>Steps frames until the condition holds, for at most that many seconds.</summary>
+	public static void Until(Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds * 60 && !condition(); i++)
+			Host.Step();
+	}
+
+	/// <summary>A tap on the fire area, at the bottom right of the screen.</summary>
+	public static void Fire()
+	{
+		Host.TouchDown(1100, 80);
+		Host.Step();
+		Host.TouchUp();
+		Host.Step();
+	}
+
+	/// <summary>
+	/// Stands an enemy on the crosshair, 15 ahead of the camera, with its feet at that height: at 0
+	/// the shot meets its head, half a unit up it meets its body.
+	/// </summary>
+	public static void Aim(GameObject enemy, float feet)
+	{
+		Transform eye = Camera.main.transform;
+		Vector3 at = eye.position + eye.forward * 15;
+		enemy.transform.position = new Vector3(at.x, feet, at.z);
+	}
 
 	/// <summary>The first thing of that kind and name that the last frame drew, or null.</summary>
 	public static Rect? Drawn(string kind, string name) =>

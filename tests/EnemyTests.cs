@@ -1,0 +1,127 @@
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests
+{
+	[Fact]
+	public void Rifle_ground_enemy_chases_then_stops_facing_the_player_and_fires_every_half_second()
+	{
+		Game.Load("scene1");
+		Game.Hide("Enemy1b", "gunenemya", "Enemy3");
+		GameObject enemy = Game.Find("Enemy1a");
+		Vector3 start = enemy.transform.position;
+		Host.Wait(0.5f);
+		Assert.True(Game.Playing("Enemy1a", "Run"));
+		Assert.True(enemy.transform.position.z < start.z);
+		Host.Wait(2.5f);
+		Vector3 stopped = enemy.transform.position, player = Game.Find("player").transform.position;
+		Assert.True(Vector3.Dot(enemy.transform.forward, (player - stopped).normalized) > 0.99f);
+		float health = GameController.MAX_HEALTH;
+		Host.Wait(2);
+		Assert.Equal(stopped, enemy.transform.position);
+		Assert.InRange(health - GameController.MAX_HEALTH, 0.7f, 1.1f);
+	}
+
+	[Fact]
+	public void Static_enemies_and_static_soldiers_damage_the_player_every_frame_in_sight()
+	{
+		Game.Load("scene1");
+		Game.Hide("Enemy1a", "Enemy1b", "Enemy3");
+		Host.Wait(0.5f);
+		Assert.Equal(1000, GameController.MAX_HEALTH);
+		Host.Wait(1);
+		float health = GameController.MAX_HEALTH;
+		Host.Step(10);
+		Assert.InRange(health - GameController.MAX_HEALTH, 1.95f, 2.05f);
+		Game.Load("scene4");
+		Host.Wait(1.2f);
+		Game.Find("gunenemyb").transform.position = new Vector3(3, 0, 8);
+		Host.Step();
+		health = GameController.MAX_HEALTH;
+		Host.Step(10);
+		Assert.InRange(health - GameController.MAX_HEALTH, 5.95f, 6.05f);
+		Assert.True(Game.Playing("gunenemyb", "Fire"));
+	}
+
+	[Fact]
+	public void Parachute_detach_unhooks_every_parachute_and_lets_it_fall()
+	{
+		Game.Load("scene3");
+		Game.Until(() => Game.Find("Parachute") != null, 10);
+		GameObject chute = Game.Find("Parachute"), hill = chute.transform.parent.gameObject;
+		hill.SendMessage("parachuteDetach");
+		Assert.Null(chute.transform.parent);
+		Assert.NotNull(chute.GetComponent<Rigidbody>());
+		Assert.True(hill.GetComponent<Animation>().IsPlaying("Butt_kick"));
+	}
+
+	[Fact]
+	public void Soldier_walks_to_the_player_attacks_in_range_and_death_removes_it()
+	{
+		Game.Load("scene2");
+		Game.Until(() => Game.Find("Soldier") != null, 10);
+		Game.Hide("Enemy1a", "Enemy1b", "gunenemyb", "enemy");
+		GameObject soldier = Game.Find("Soldier");
+		Game.Hide("Soldier");
+		soldier.SetActive(true);
+		Vector3 start = soldier.transform.position;
+		Host.Wait(0.5f);
+		Assert.True(soldier.transform.position.z < start.z);
+		Game.Until(() => Game.Playing("Soldier", "Fire"), 5);
+		float health = GameController.MAX_HEALTH;
+		Host.Step(10);
+		Assert.InRange(health - GameController.MAX_HEALTH, 1.95f, 2.05f);
+		soldier.SendMessage("death");
+		Assert.True(Game.Playing("Soldier", "Die"));
+		Host.Wait(5.1f);
+		Assert.False(soldier);
+	}
+
+	[Fact]
+	public void Mecanim_enemy_sets_PlayerStatus_while_chasing_and_attacking_and_fires_every_half_second()
+	{
+		Game.Load("scene2");
+		Game.Until(() => Game.Find("enemy") != null, 10);
+		Game.Hide("Enemy1a", "Enemy1b", "Soldier");
+		Game.Find("gunenemyb").GetComponent<StaticEnemyAI>().enabled = false;
+		Animator animator = Game.Find("enemy").GetComponent<Animator>();
+		Host.Step();
+		Assert.Equal(0, animator.GetInteger("PlayerStatus"));
+		Game.Until(() => animator.GetInteger("PlayerStatus") == 2, 5);
+		float health = GameController.MAX_HEALTH;
+		Host.Wait(2.1f);
+		Assert.Equal(2, animator.GetInteger("PlayerStatus"));
+		Assert.InRange(health - GameController.MAX_HEALTH, 0.75f, 0.85f);
+	}
+
+	[Fact]
+	public void Parachute_landing_reloads_freezes_the_enemy_and_drops_its_chute()
+	{
+		Game.Load("scene3");
+		Game.Until(() => Game.Find("Parachute") != null, 10);
+		GameObject chute = Game.Find("Parachute"), hill = chute.transform.parent.gameObject;
+		Host.Step();
+		Assert.True(hill.GetComponent<Animation>().IsPlaying("Reload_standing"));
+		Assert.Equal(RigidbodyConstraints.FreezeAll, hill.GetComponent<Rigidbody>().constraints);
+		Host.Wait(1.05f);
+		Assert.Null(chute.transform.parent);
+		Assert.NotNull(chute.GetComponent<Rigidbody>());
+		Assert.True(chute.GetComponent<Collider>().enabled);
+		Host.Wait(0.75f);
+		Assert.False(chute);
+	}
+
+	[Fact]
+	public void Wall_hidden_enemies_are_switched_back_on_every_5_seconds()
+	{
+		Game.Load("scene1");
+		wallhiddenenemies hidden = Game.Find("WallHiddenEnemies").GetComponent<wallhiddenenemies>();
+		Host.Wait(4.9f);
+		Assert.False(hidden.enabled);
+		Host.Wait(0.2f);
+		Assert.True(hidden.enabled);
+		hidden.enabled = false;
+		Host.Wait(5);
+		Assert.True(hidden.enabled);
+	}
+}

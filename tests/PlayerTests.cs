@@ -1,0 +1,97 @@
+using UnityEngine;
+using Xunit;
+
+public class PlayerTests
+{
+	static void Touch(float x, float y, float seconds)
+	{
+		Host.TouchDown(x, y);
+		Host.Wait(seconds);
+		Host.TouchUp();
+		Host.Step();
+	}
+
+	[Fact]
+	public void Player_control_moves_falls_and_turns_with_the_sticks_but_not_while_reloading()
+	{
+		Game.Load("scene1");
+		Host.Wait(1.2f);
+		Transform player = Game.Find("player").transform;
+		Touch(150, 290, 1);
+		Assert.InRange(player.position.z, 5.9f, 6.1f);
+		Touch(990, 150, 1);
+		Assert.InRange(player.eulerAngles.y, 44, 48);
+		player.position += new Vector3(0, 3, 0);
+		Host.Wait(0.5f);
+		Assert.Equal(0, player.position.y);
+		Host.Key(KeyCode.R);
+		Vector3 at = player.position;
+		Touch(150, 290, 0.5f);
+		Assert.Equal(at, player.position);
+		Host.Wait(1);
+		player.gameObject.SendMessage("RunForward");
+		Assert.True(Game.Playing("player", "Aim_run_forward"));
+		player.gameObject.SendMessage("OnEndGame");
+		Touch(150, 290, 0.5f);
+		Assert.Equal(at, player.position);
+		Assert.False(Game.Find("Move Joystick").GetComponent<Joystick>().enabled);
+	}
+
+	[Fact]
+	public void Arrow_keys_move_the_player_only_under_the_Windows_editor()
+	{
+		Game.Load("scene1");
+		Host.Wait(1.2f);
+		Transform player = Game.Find("player").transform;
+		Host.Hold(KeyCode.UpArrow, true);
+		Host.Wait(1);
+		Assert.Equal(5, player.position.z, 3);
+		Host.SetPlatform(RuntimePlatform.WindowsEditor);
+		Host.Wait(1);
+		Assert.InRange(player.position.z, 5.9f, 6.1f);
+	}
+
+	[Fact]
+	public void Camera_follow_eases_the_camera_to_its_target_in_x_and_y()
+	{
+		Game.Load("scene1");
+		Host.Wait(1.2f);
+		Transform eye = Camera.main.transform;
+		eye.position += new Vector3(3, 2, 0);
+		Host.Wait(0.3f);
+		Assert.InRange(eye.position.x, 0.3f, 2.7f);
+		Assert.InRange(eye.position.y, 1.7f, 3.3f);
+		Host.Wait(2);
+		Assert.Equal(0, eye.position.x, 2);
+		Assert.Equal(1.5f, eye.position.y, 2);
+		Assert.Equal(5, eye.position.z, 3);
+	}
+
+	[Fact]
+	public void Headshot_popup_rises_and_fades_each_frame_and_is_gone_after_2_seconds()
+	{
+		Game.Load("scene1");
+		Host.Wait(1.2f);
+		Game.Aim(Game.Find("Enemy1a"), 0);
+		Game.Fire();
+		GameObject popup = Game.Find("Headshot Popup(Clone)");
+		float y = popup.transform.position.y, alpha = popup.GetComponent<Renderer>().material.color.a;
+		Host.Step(10);
+		Assert.Equal(y + 0.2f, popup.transform.position.y, 3);
+		Assert.Equal(alpha - 0.2f, popup.GetComponent<Renderer>().material.color.a, 3);
+		Host.Wait(2);
+		Assert.False(popup);
+	}
+
+	[Fact]
+	public void Rotation_limit_keeps_the_turn_within_60_degrees_of_the_start()
+	{
+		Game.Load("scene2");
+		Game.Until(() => GameController.showfirebtn, 12);
+		Transform player = Game.Find("player").transform;
+		Touch(990, 150, 3);
+		Assert.Equal(60, player.eulerAngles.y, 1);
+		Touch(710, 150, 4);
+		Assert.Equal(300, player.eulerAngles.y, 1);
+	}
+}
