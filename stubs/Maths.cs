@@ -10,8 +10,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
 		public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
 		public override string ToString() => $"({x:0.00}, {y:0.00})";
 	}
@@ -211,7 +209,6 @@ namespace UnityEngine
 	{
 		static readonly System.Random random = new System.Random();
 		public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
-		public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
 	}
 
 	public struct Rect

@@ -33,8 +33,7 @@ public class EnemyTests
 		float health = GameController.MAX_HEALTH;
 		Host.Step(10);
 		Assert.InRange(health - GameController.MAX_HEALTH, 1.95f, 2.05f);
-		Game.Load("scene4");
-		Host.Wait(1.2f);
+		Game.Play("scene4");
 		Game.Find("gunenemyb").transform.position = new Vector3(3, 0, 8);
 		Host.Step();
 		health = GameController.MAX_HEALTH;

@@ -27,8 +27,7 @@ public class FireTests
 	[Fact]
 	public void A_shot_during_a_reload_or_with_no_rounds_left_does_nothing()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Aim(Game.Find("Enemy1a"), 0);
 		Host.Key(KeyCode.R);
 		Game.Fire();
@@ -43,8 +42,7 @@ public class FireTests
 	[Fact]
 	public void Left_Ctrl_fires_only_under_the_Windows_editor()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Host.Key(KeyCode.LeftControl);
 		Assert.Equal(50, firebutton.ammo);
 		Host.SetPlatform(RuntimePlatform.WindowsEditor);
@@ -55,8 +53,7 @@ public class FireTests
 	[Fact]
 	public void Hits_two_body_hits_kill_a_rifle_enemy_which_is_counted_and_removed()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		GameObject enemy = Game.Find("Enemy1a");
 		Game.Aim(enemy, 0.5f);
 		Game.Fire();
@@ -73,8 +70,7 @@ public class FireTests
 	[Fact]
 	public void The_two_hit_counter_is_shared_by_every_enemy()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Aim(Game.Find("Enemy1a"), 0.5f);
 		Game.Fire();
 		Game.Find("Enemy1a").transform.position = new Vector3(-8, 0, 25);
@@ -87,8 +83,7 @@ public class FireTests
 	[Fact]
 	public void A_headshot_kills_the_enemy_six_levels_above_the_head()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		foreach ((string name, string clip) in new[] { ("Enemy1b", "Daying_on_back"), ("gunenemya", "MG_Die_on_back") })
 		{
 			GameObject enemy = Game.Find(name);
@@ -119,8 +114,7 @@ public class FireTests
 	[Fact]
 	public void The_helicopter_explodes_on_each_hit_and_goes_on_the_second()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		GameObject heli = Game.Find("helicopter");
 		Game.Aim(heli, 1.5f);
 		Game.Fire();
@@ -134,8 +128,7 @@ public class FireTests
 	[Fact]
 	public void A_surface_hit_makes_the_effect_and_sound_of_its_tag()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		foreach ((string tag, string effect, string sound) in new[] {
 			("boxes", "prefabwood", "bullethitboxSound"), ("concrete", "prefabConcrete", "bullethitstoneSound"),
 			("sandbags", "prefabConcrete", "bullethitstoneSound"), ("metal", "prefabMetal", "bullethitmetalSound") })
@@ -179,8 +172,7 @@ public class FireTests
 	[Fact]
 	public void Launcher_shot_sends_the_rocket_to_the_aimed_point_and_its_blast_kills_near_enemies()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		firebutton.grenadeTaken = true;
 		Game.Aim(Game.Find("gunenemya"), 0.5f);
 		Game.Fire();
@@ -198,8 +190,7 @@ public class FireTests
 	{
 		foreach ((string scene, float ground, bool reached) in new[] { ("scene1", 0f, false), ("scene3", 2f, true) })
 		{
-			Game.Load(scene);
-			Game.Until(() => GameController.showfirebtn, 12);
+			Game.Play(scene);
 			firebutton.grenadeTaken = true;
 			GameObject target = Game.Find("Enemy1a"), other = Game.Find("Enemy1b");
 			Game.Aim(target, ground + 0.5f);
@@ -213,8 +204,7 @@ public class FireTests
 	[Fact]
 	public void Hand_grenade_turns_the_player_throws_and_its_blast_kills_rifle_then_gun_enemies()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		throwgranadenew.showGrenadeBtn = true;
 		Host.Step();
 		Game.Click("button", "hidebutton");

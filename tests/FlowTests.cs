@@ -16,8 +16,7 @@ public class FlowTests
 	[Fact]
 	public void Waves_call_their_backup_and_a_cleared_wave_brings_the_next_4_seconds_later()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		enemys flow = Flow;
 		GameObject wave = flow.enemyCollection[0];
 		Assert.Equal(10, enemys.totalenemies);

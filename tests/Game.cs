@@ -35,6 +35,13 @@ static class Game
 		Host.Step();
 	}
 
+	/// <summary>Loads a level and plays it until the player stands at its first patrol point.</summary>
+	public static void Play(string scene)
+	{
+		Load(scene);
+		Until(() => GameController.showfirebtn, 12);
+	}
+
 	public static GameObject Find(string name) => GameObject.Find(name);
 	/// <summary>Takes every active object of those names out of play.</summary>
 	public static void Hide(params string[] names)

@@ -7,8 +7,7 @@ public class LevelTests
 	[Fact]
 	public void Pause_freezes_the_level_and_resumes_restarts_or_leaves_with_the_score_saved()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Click("button", "0");
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(0, AudioListener.volume);
@@ -30,8 +29,7 @@ public class LevelTests
 	[Fact]
 	public void Escape_in_a_level_closes_the_shop_first_and_does_nothing_after_game_over()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Click("button", "12");
 		Host.Key(KeyCode.Escape);
 		Assert.False(GameController.showInAppScreen);
@@ -65,8 +63,7 @@ public class LevelTests
 	[Fact]
 	public void Score_a_headshot_adds_100_and_the_score_carries_into_the_next_level()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Aim(Game.Find("Enemy1a"), 0);
 		Game.Fire();
 		Assert.Equal(100, GameController.score);
@@ -99,8 +96,7 @@ public class LevelTests
 	[Fact]
 	public void Shop_freezes_and_mutes_the_level_until_Escape()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Click("button", "12");
 		Assert.NotNull(Game.Find("Barrel Button"));
 		Assert.Equal(0, Time.timeScale);
@@ -114,8 +110,7 @@ public class LevelTests
 	[Fact]
 	public void Sniper_scope_zooms_then_shows_the_overlay_and_its_exit_eases_back()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Click("button", "4");
 		Host.Wait(0.5f);
 		Assert.True(Camera.main.fieldOfView < 20);
@@ -134,8 +129,7 @@ public class LevelTests
 	[Fact]
 	public void Scene4_has_no_scope_button()
 	{
-		Game.Load("scene4");
-		Host.Wait(1.2f);
+		Game.Play("scene4");
 		Assert.NotNull(Game.Drawn("button", "6"));
 		Assert.Null(Game.Drawn("button", "4"));
 	}

@@ -14,8 +14,7 @@ public class PlayerTests
 	[Fact]
 	public void Player_control_moves_falls_and_turns_with_the_sticks_but_not_while_reloading()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Transform player = Game.Find("player").transform;
 		Touch(150, 290, 1);
 		Assert.InRange(player.position.z, 5.9f, 6.1f);
@@ -40,8 +39,7 @@ public class PlayerTests
 	[Fact]
 	public void Arrow_keys_move_the_player_only_under_the_Windows_editor()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Transform player = Game.Find("player").transform;
 		Host.Hold(KeyCode.UpArrow, true);
 		Host.Wait(1);
@@ -54,8 +52,7 @@ public class PlayerTests
 	[Fact]
 	public void Camera_follow_eases_the_camera_to_its_target_in_x_and_y()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Transform eye = Camera.main.transform;
 		eye.position += new Vector3(3, 2, 0);
 		Host.Wait(0.3f);
@@ -70,8 +67,7 @@ public class PlayerTests
 	[Fact]
 	public void Headshot_popup_rises_and_fades_each_frame_and_is_gone_after_2_seconds()
 	{
-		Game.Load("scene1");
-		Host.Wait(1.2f);
+		Game.Play("scene1");
 		Game.Aim(Game.Find("Enemy1a"), 0);
 		Game.Fire();
 		GameObject popup = Game.Find("Headshot Popup(Clone)");
@@ -86,8 +82,7 @@ public class PlayerTests
 	[Fact]
 	public void Rotation_limit_keeps_the_turn_within_60_degrees_of_the_start()
 	{
-		Game.Load("scene2");
-		Game.Until(() => GameController.showfirebtn, 12);
+		Game.Play("scene2");
 		Transform player = Game.Find("player").transform;
 		Touch(990, 150, 3);
 		Assert.Equal(60, player.eulerAngles.y, 1);
