@@ -63,12 +63,12 @@ public static class Scenes
 			float z = 35 + 5 * i;
 			Rifle(wave, "Enemy1a", "rifleenemy", new Vector3(-8, 0, z));
 			Rifle(wave, "Enemy1b", "rifleenemy", new Vector3(-4, 0, z));
-			Add<StaticEnemyAI>(Enemy(wave, "gunenemya", "gunenemy", new Vector3(4, 0, z)));
-			Add<StaticEnemyAI>(Enemy(wave, "Enemy3", "rifleenemy3", new Vector3(8, 0, z)));
+			Add<StaticEnemyAI>(Enemy(wave, "gunenemya", "gunenemy", Raised(new Vector3(4, 0, z))));
+			Add<StaticEnemyAI>(Enemy(wave, "Enemy3", "rifleenemy3", Raised(new Vector3(8, 0, z))));
 			return Backup(wave, b => Rifle(b, "Enemy1b", "rifleenemy", new Vector3(-6, 0, z + 10)));
 		}, out GameObject[] backups);
 		Add<enemys>(Make("Enemies"), "enemyCollection", waves, "enemyCollectionsubpart", backups);
-		Box(Make("helicopter", new Vector3(8, 3, 40), null, "HeliEffct"), Vector3.zero, new Vector3(4, 2, 6));
+		Box(Make("helicopter", new Vector3(8, 1.5f, 40), null, "HeliEffct"), Vector3.zero, new Vector3(4, 2, 6));
 		string[] surfaces = { "boxes", "concrete", "sandbags", "metal" };
 		for (int i = 0; i < surfaces.Length; i++)
 			Box(Make(surfaces[i], new Vector3(12 + 3 * i, 0, 20), null, surfaces[i]), new Vector3(0, 1, 0), new Vector3(2, 2, 2));
@@ -79,7 +79,7 @@ public static class Scenes
 
 	static void Scene2()
 	{
-		GameObject introCamera = Make("Intro Camera", new Vector3(-10, 3, -50), null, "MainCamera");
+		GameObject introCamera = Make("Intro Camera", new Vector3(-34, 3, -50), null, "MainCamera");
 		Add<Camera>(introCamera);
 		Ground("Terrain", 0);
 		Level<patrolBehavior_player2>(0, -38, 5);
@@ -102,12 +102,14 @@ public static class Scenes
 		}, out GameObject[] backups);
 		waves[0].SetActive(false);
 		Add<enemys>(Make("Enemies"), "enemyCollection", waves, "enemyCollectionsubpart", backups);
-		GameObject heli = Make("helicopter", new Vector3(8, 3, 0), null, "HeliEffct");
+		GameObject heli = Make("helicopter", new Vector3(8, 1.5f, 0), null, "HeliEffct");
 		Box(heli, Vector3.zero, new Vector3(4, 2, 6));
 		heli.SetActive(false);
-		GameObject car = Make("car", new Vector3(-4, 0, -70));
+		GameObject car = Make("car", new Vector3(-34, 0, -40));
+		car.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Vehicle(car);
-		Box(Make("pt1", new Vector3(-4, 1, -40), null, "pt1"), Vector3.zero, new Vector3(6, 2, 1), true);
+		Add<SmoothFollow2D>(introCamera, "target", car);
+		Box(Make("pt1", new Vector3(-4, 1, -40), null, "pt1"), Vector3.zero, new Vector3(1, 2, 6), true);
 		Add<move_car>(car, "cam1", playerCamera, "cam2", introCamera.GetComponent<Camera>(), "enemies1", waves[0], "heli", heli);
 	}
 
@@ -163,7 +165,7 @@ public static class Scenes
 			else if (i % 4 == 2)
 				Add<StaticEnemyAI>(Enemy(wave, "gunenemya", "gunenemy4", at));
 			else
-				Add<StaticEnemyAI>(Enemy(wave, "tower enemy", "towerenemy", at));
+				Add<StaticEnemyAI>(Capsule(Body(Make("tower enemy", Raised(at), wave.transform, "towerenemy"))));
 			return null;
 		}, out _);
 		GameObject enemies4b = Backup(waves[4], b => Add<StaticEnemyAI>(Enemy(b, "Enemy1b", "rifleenemy4", new Vector3(0, 0, 50))));
@@ -193,7 +195,6 @@ public static class Scenes
 		Add<SkinnedMeshRenderer>(Make("AK74M_Scope_LOD0", new Vector3(0, 1.5f, z0 + 0.5f), model.transform));
 		GameObject eye = Make("Main Camera", new Vector3(0, 1.5f, z0), player.transform, "MainCamera");
 		playerCamera = Add<Camera>(eye);
-		Add<SmoothFollow2D>(eye, "target", model);
 		wiring["player"] = wiring["mainplayer"] = wiring["playerForDist"] = player;
 		wiring["cam"] = playerCamera;
 		Transform[] patrolPoints = Enumerable.Range(1, points).Select(i => Make("PatrolPoint" + i, new Vector3(0, y, z0 + 5 * i)).transform).ToArray();
@@ -270,6 +271,16 @@ public static class Scenes
 		GameObject head = Make("Head", at + new Vector3(0, 1.6f, 0), bone, tag.StartsWith("gun") ? "headgun" : "headrifle");
 		Box(head, Vector3.zero, new Vector3(0.3f, 0.4f, 0.3f));
 		return enemy;
+	}
+
+	/// <summary>
+	/// Raised ground (a bunker, a tower) half a unit high, so that the crosshair's line at eye
+	/// height meets the body of what stands on it; returns where that stands.
+	/// </summary>
+	static Vector3 Raised(Vector3 at)
+	{
+		Box(Make("Raised Ground", at), new Vector3(0, 0.25f, 0), new Vector3(2, 0.5f, 2));
+		return at + new Vector3(0, 0.5f, 0);
 	}
 
 	static GameObject Body(GameObject enemy)

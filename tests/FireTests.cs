@@ -54,16 +54,16 @@ public class FireTests
 	public void Hits_two_body_hits_kill_a_rifle_enemy_which_is_counted_and_removed()
 	{
 		Game.Play("scene1");
-		GameObject enemy = Game.Find("Enemy1a");
-		Game.Aim(enemy, 0.5f);
+		GameObject enemy = Game.Find("Enemy3");
+		Game.Face(enemy);
 		Game.Fire();
-		Assert.False(Game.Playing("Enemy1a", "Daying_on_belt"));
+		Assert.False(Game.Playing("Enemy3", "Daying_on_back"));
 		Game.Fire();
-		Assert.True(Game.Playing("Enemy1a", "Daying_on_belt"));
+		Assert.True(Game.Playing("Enemy3", "Daying_on_back"));
 		Assert.Contains("playerhitenemy", Host.Sounds);
 		Host.Wait(0.5f);
 		Assert.Equal(1, enemys.enemycount);
-		Host.Wait(2.3f);
+		Host.Wait(0.7f);
 		Assert.False(enemy);
 	}
 
@@ -71,13 +71,12 @@ public class FireTests
 	public void The_two_hit_counter_is_shared_by_every_enemy()
 	{
 		Game.Play("scene1");
-		Game.Aim(Game.Find("Enemy1a"), 0.5f);
+		Game.Face(Game.Find("Enemy3"));
 		Game.Fire();
-		Game.Find("Enemy1a").transform.position = new Vector3(-8, 0, 25);
-		Game.Aim(Game.Find("gunenemya"), 0.5f);
+		Game.Face(Game.Find("gunenemya"));
 		Game.Fire();
 		Assert.True(Game.Playing("gunenemya", "MG_Die_on_back"));
-		Assert.False(Game.Playing("Enemy1a", "Daying_on_belt"));
+		Assert.False(Game.Playing("Enemy3", "Daying_on_back"));
 	}
 
 	[Fact]
@@ -97,18 +96,18 @@ public class FireTests
 	}
 
 	[Fact]
-	public void A_tower_enemy_dies_from_one_hit_and_is_not_counted()
+	public void A_tower_enemy_dies_from_one_hit_uncounted_and_scene4_plays_on_past_it()
 	{
-		Game.Load("scene4");
-		Game.Find("Enemies").GetComponent<enemys>().enemyCollection[3].SetActive(true);
-		Host.Wait(1.2f);
-		GameObject tower = Game.Find("tower enemy");
-		Game.Aim(tower, 0.5f);
-		Game.Fire();
-		Assert.True(Game.Playing("tower enemy", "Daying_on_belt"));
-		Host.Wait(2.8f);
-		Assert.False(tower);
-		Assert.Equal(0, enemys.enemycount);
+		Game.Play("scene4");
+		foreach (string name in new[] { "gunenemyb", "Enemy1a", "gunenemya", "tower enemy" })
+		{
+			Game.Face(Game.Find(name));
+			Game.Fire();
+			Host.Wait(4);
+		}
+		Assert.Null(Game.Find("tower enemy"));
+		Assert.Equal(3, enemys.enemycount);
+		Assert.Equal(4, PatrolBehavior.patrolPointIndex);
 	}
 
 	[Fact]
@@ -116,7 +115,7 @@ public class FireTests
 	{
 		Game.Play("scene1");
 		GameObject heli = Game.Find("helicopter");
-		Game.Aim(heli, 1.5f);
+		Game.Face(heli);
 		Game.Fire();
 		Assert.NotNull(Game.Find("explosionHeli(Clone)"));
 		Assert.Contains("explosionSound", Host.Sounds);

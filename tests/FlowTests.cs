@@ -134,12 +134,12 @@ public class FlowTests
 		move_car intro = car.GetComponent<move_car>();
 		Quaternion turned = wheel.transform.rotation;
 		Host.Wait(0.5f);
-		Assert.True(car.transform.position.z > -70);
+		Assert.True(car.transform.position.x > -34);
 		Assert.NotEqual(turned, wheel.transform.rotation);
 		Game.Until(() => car.GetComponent<AudioSource>().volume == 0, 3);
-		float stop = car.transform.position.z;
+		float stop = car.transform.position.x;
 		Host.Wait(1.9f);
-		Assert.Equal(stop, car.transform.position.z);
+		Assert.Equal(stop, car.transform.position.x);
 		Assert.False(intro.player.activeSelf);
 		Host.Wait(0.15f);
 		Assert.True(intro.player.activeSelf);
@@ -176,6 +176,7 @@ public class FlowTests
 		Assert.True(intro.player.activeSelf);
 		Assert.Equal(2, intro.player.transform.position.y);
 		Assert.False(customcamera2.SecondaryView);
+		Assert.Equal(new Vector3(0, 8, 10), Camera.main.transform.position);
 		Assert.Null(Game.Find("Marine Trooper"));
 		Host.Wait(0.5f);
 		Assert.True(Game.Playing("player", "Reload_"));

@@ -80,6 +80,15 @@ static class Game
 		enemy.transform.position = new Vector3(at.x, feet, at.z);
 	}
 
+	/// <summary>Turns the player about y, as the rotate stick does, to face that object; steps a frame.</summary>
+	public static void Face(GameObject target)
+	{
+		Transform player = Find("player").transform;
+		Vector3 to = target.transform.position - player.position;
+		player.rotation = Quaternion.LookRotation(new Vector3(to.x, 0, to.z));
+		Host.Step();
+	}
+
 	/// <summary>The first thing of that kind and name that the last frame drew, or null.</summary>
 	public static Rect? Drawn(string kind, string name) =>
 		Host.Drawn.Where(d => d.kind == kind && d.name == name).Select(d => (Rect?)d.rect).FirstOrDefault();

@@ -50,18 +50,18 @@ public class PlayerTests
 	}
 
 	[Fact]
-	public void Camera_follow_eases_the_camera_to_its_target_in_x_and_y()
+	public void Camera_follow_eases_the_intro_camera_onto_the_car_in_x_and_y()
 	{
-		Game.Play("scene1");
-		Transform eye = Camera.main.transform;
-		eye.position += new Vector3(3, 2, 0);
+		Game.Load("scene2");
+		Transform camera = Camera.main.transform, car = Game.Find("car").transform;
 		Host.Wait(0.3f);
-		Assert.InRange(eye.position.x, 0.3f, 2.7f);
-		Assert.InRange(eye.position.y, 1.7f, 3.3f);
+		Assert.InRange(camera.position.y, 0.3f, 2.7f);
+		Host.Wait(0.7f);
+		Assert.InRange(car.position.x - camera.position.x, 2, 8);
 		Host.Wait(2);
-		Assert.Equal(0, eye.position.x, 2);
-		Assert.Equal(1.5f, eye.position.y, 2);
-		Assert.Equal(5, eye.position.z, 3);
+		Assert.Equal(car.position.x, camera.position.x, 1);
+		Assert.Equal(0, camera.position.y, 1);
+		Assert.Equal(-50, camera.position.z, 3);
 	}
 
 	[Fact]
