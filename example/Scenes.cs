@@ -79,7 +79,7 @@ public static class Scenes
 
 	static void Scene2()
 	{
-		GameObject introCamera = Make("Intro Camera", new Vector3(-34, 3, -50), null, "MainCamera");
+		GameObject introCamera = Make("Intro Camera", new Vector3(-16, 3, -50), null, "MainCamera");
 		Add<Camera>(introCamera);
 		Ground("Terrain", 0);
 		Level<patrolBehavior_player2>(0, -38, 5);
@@ -105,7 +105,7 @@ public static class Scenes
 		GameObject heli = Make("helicopter", new Vector3(8, 1.5f, 0), null, "HeliEffct");
 		Box(heli, Vector3.zero, new Vector3(4, 2, 6));
 		heli.SetActive(false);
-		GameObject car = Make("car", new Vector3(-34, 0, -40));
+		GameObject car = Make("car", new Vector3(-12, 0, -40));
 		car.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Vehicle(car);
 		Add<SmoothFollow2D>(introCamera, "target", car);

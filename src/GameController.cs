@@ -261,7 +261,7 @@ public class GameController : MonoBehaviour {
 		MAX_HEALTH=1000;
 		isPause=false;
 		isGameOver=false;
-		currentHealth=102;
+		currentHealth=1000;
 		// SoundOn holds the strings "True" or "False". Any other value, including a missing key,
 		// is rewritten as "True" with full volume.
 		if(PlayerPrefs.GetString("SoundOn")=="False")

@@ -119,7 +119,7 @@ public class MainMenu : MonoBehaviour {
 		bighelpRect = new Rect(Screen.width*0.01f,Screen.height*0.125f,Screen.width*0.08f,(Screen.width*0.08f));
 	
 		smallmoregameRect = new Rect(Screen.width*0.015f,Screen.height*0.35f,Screen.width*0.07f,(Screen.width*0.07f));
-		bigmoregameRect = new Rect(Screen.width*0.01f,Screen.height*0.385f,Screen.width*0.08f,(Screen.width*0.08f));
+		bigmoregameRect = new Rect(Screen.width*0.01f,Screen.height*0.345f,Screen.width*0.08f,(Screen.width*0.08f));
 		
  		smallsoundonRect = new Rect(Screen.width*0.015f,Screen.height*0.61f,Screen.width*0.07f,(Screen.width*0.07f));
 		bigsoundonRect = new Rect(Screen.width*0.01f,Screen.height*0.605f,Screen.width*0.08f,(Screen.width*0.08f));

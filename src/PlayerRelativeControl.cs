@@ -128,26 +128,26 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour
     public virtual void RunForward()
     {
         UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerAimForwAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
+        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerAimForwAnim.name, 0.5f, UnityEngine.PlayMode.StopSameLayer);
     }
 
     public virtual void RunBackward()
     {
         UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerBackAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerAimBackAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
+        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerAimBackAnim.name, 0.5f, UnityEngine.PlayMode.StopSameLayer);
     }
 
     public virtual void RunLeft()
     {
         UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
         // Left and right aim clips start at once with no fade.
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().Play(runPlayerAimLeftAnim.name, UnityEngine.PlayMode.StopAll);
+        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().Play(runPlayerAimLeftAnim.name, UnityEngine.PlayMode.StopSameLayer);
     }
 
     public virtual void RunRight()
     {
         UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().Play(runPlayerAimRightAnim.name, UnityEngine.PlayMode.StopAll);
+        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().Play(runPlayerAimRightAnim.name, UnityEngine.PlayMode.StopSameLayer);
     }
 
     public virtual void PlayerDeathAnim()

@@ -66,6 +66,8 @@ public class Rifle_GroundEnemy : MonoBehaviour
 			else
 			{
 			isEnemyHitPlayer = false;
+			// The freeze set in range is lifted so the chase can move the body; it stays upright.
+			gameObject.GetComponent<Rigidbody>().constraints=RigidbodyConstraints.FreezeRotation;
 		// The turn rate is 9 * deltaTime, about 0.15 of the remaining angle per frame at 60 fps.
 		model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9f);
 		// Pitch and roll are cleared so the model stays upright when the player is higher or

@@ -117,8 +117,8 @@ public class StaticEnemyAI : MonoBehaviour {
 		Attack();
 		}
 		
-		// The check runs every frame, not per shot, so damage depends on frame rate. In scene1 at
-		// 60 fps, 0.2 per frame is 12 health per second.
+		// The check runs every frame, and the damage is scaled by the frame time, so it does not
+		// depend on frame rate: 12 health per second in scene1.
 		if(GameController.MAX_HEALTH>=0 && !GameController.isPause && !GameController.showInAppScreen && startEnemyAttack==true)
 		{
 			
@@ -135,17 +135,17 @@ public class StaticEnemyAI : MonoBehaviour {
 				if(hit.collider.tag == "player"){
 					
 					if(Application.loadedLevelName=="scene1")
-						GameController.MAX_HEALTH -=0.2f;
+						GameController.MAX_HEALTH -=12f*Time.deltaTime;
 					else if(Application.loadedLevelName=="scene2")
-						GameController.MAX_HEALTH -=0.2f;
+						GameController.MAX_HEALTH -=12f*Time.deltaTime;
 					else if(Application.loadedLevelName=="scene3")
-						GameController.MAX_HEALTH -=0.3f;
+						GameController.MAX_HEALTH -=18f*Time.deltaTime;
 					// startAttack records whether the player is in line of sight. The in-range
 					// branch below reads it.
 					startAttack = true;
 					
-					// Blood spawns only when health is exactly zero after the subtraction.
-					if(GameController.MAX_HEALTH==0){
+					// Blood spawns on the hit that takes health to zero or below.
+					if(GameController.MAX_HEALTH<=0){
 							
 						bloodEffect = Instantiate(prefebBlood, hit.point, transform.rotation) as GameObject;
 						Destroy(bloodEffect,0.8f);
@@ -171,9 +171,9 @@ public class StaticEnemyAI : MonoBehaviour {
 		if(!model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || !model.GetComponent<Animation>().IsPlaying("Daying_on_back") 
 			|| !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || !model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") 
 			|| !model.GetComponent<Animation>().IsPlaying("Daying_squat") || !model.GetComponent<Animation>().IsPlaying("Daying_lying"))
-		if(model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_on_back") 
+		if(!(model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_on_back") 
 		|| model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") 
-		|| model.GetComponent<Animation>().IsPlaying("Daying_squat")|| model.GetComponent<Animation>().IsPlaying("Daying_lying"))
+		|| model.GetComponent<Animation>().IsPlaying("Daying_squat")|| model.GetComponent<Animation>().IsPlaying("Daying_lying")))
 		{
 			model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9f);
 		
@@ -268,9 +268,8 @@ public class StaticEnemyAI : MonoBehaviour {
 	
 	isRigidBodyAdd= true;
 			
-		// This finds every object tagged "parachute" in the scene, not only this enemy's. Each one
-		// is unparented and given a Rigidbody if it has none.
-		parachuteEnemies = GameObject.FindGameObjectsWithTag("parachute");
+		// Only this enemy's own parachute is unparented and given a Rigidbody if it has none.
+		parachuteEnemies = new GameObject[] { parachute };
 		
 			foreach(GameObject child in parachuteEnemies)
 			{
@@ -279,8 +278,7 @@ public class StaticEnemyAI : MonoBehaviour {
 				if(child.GetComponent(typeof(Rigidbody)) == null)
 					child.AddComponent(typeof(Rigidbody));
 				
-				// One Invoke is queued per parachute, so with N parachutes AddBoxCollider runs N
-				// times. Enemies with other tags never get the colliders enabled.
+				// Enemies with other tags never get the collider enabled.
 				if(model.gameObject.tag=="Hillrifleenemy" || model.gameObject.tag == "Hillrifleenemy2")
 				Invoke("AddBoxCollider",1f);
 				

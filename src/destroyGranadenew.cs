@@ -49,7 +49,7 @@ public virtual void OnCollisionEnter(Collision hit) {
  print("collision");
  if(hit.gameObject.tag == "grenadehitpoint")
 {
-  Physics.IgnoreCollision (gameObject.GetComponent<Collider>(), GetComponent<Collider>());
+  Physics.IgnoreCollision (hit.collider, GetComponent<Collider>());
   print(hit.gameObject.name);
   // The explosion object lives 20 seconds and the bomb effect 5 seconds, both spawned at the
   // grenade's own position.
@@ -67,9 +67,8 @@ public virtual void OnCollisionEnter(Collision hit) {
    // seconds after the hit.
    Invoke("enemyDeath1",0);	
    
-   // Removes the thrown clone by its instance name after 4 seconds; Find returns at most one
-   // match.
-   Destroy(GameObject.Find("Grenade 1(Clone)"), 4);
+   // Removes this grenade after 4 seconds.
+   Destroy(gameObject, 4);
    }
    
 }

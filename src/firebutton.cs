@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -19,13 +20,15 @@ public class firebutton : MonoBehaviour
     public GameObject muzzleFlash;
     private GameObject muzzleEffect;
     /// <summary>
-    /// This is one counter shared by every body-tagged enemy, not one per enemy. Two body hits on
-    /// any tagged enemies, in any mix, reach zero. It is put back to 2 after each kill.
+    /// The body hits left on the enemy just hit: checkhit reads it from hitsLeft for that enemy's
+    /// collider and stores it back, so each enemy needs its own two hits. It is put back to 2 after
+    /// each kill.
     /// </summary>
     int enemyLife = 2;
+    Dictionary<Collider, int> hitsLeft = new Dictionary<Collider, int>();
     /// <summary>
-    /// The helicopter counter works the same way: one value for every "HeliEffct" collider, reset
-    /// to 2 when it reaches zero.
+    /// The helicopter counter: one value for every "HeliEffct" collider, reset to 2 when it
+    /// reaches zero.
     /// </summary>
     int heliLife = 2;
     /// <summary>
@@ -181,7 +184,7 @@ public class firebutton : MonoBehaviour
 
     /// <summary>
     /// OnGUI can run more than once per frame. Everything here that changes state (timer,
-    /// PlayerPrefs writes, hit checks) may therefore run several times a frame.
+    /// PlayerPrefs writes) may therefore run several times a frame; the hit checks are guarded.
     /// </summary>
     void OnGUI()
     {
@@ -293,21 +296,16 @@ public class firebutton : MonoBehaviour
             }
             // Mouse and Left Control fire only in the Windows editor and on UWP builds.
             if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WSAPlayerX64 || Application.platform == RuntimePlatform.WSAPlayerX86)
-                if (Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.Mouse0))
+                // A held key or button fires every 0.2 s, as a held finger does, however many GUI
+                // passes a frame has. checkhit plays the fire sound.
+                if ((Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.Mouse0)) && Time.time >= timer)
                 {
-                    // The silencer sound is used when "barrelGained" is stored as "True".
-                    if (PlayerPrefs.GetString("barrelGained") == "True")
-                    {
-                        print("m playing");
-                        AudioSource.PlayClipAtPoint(silencerSound, cam.transform.position);
-                    }
-                    else
-                        AudioSource.PlayClipAtPoint(FireSound, cam.transform.position);
+                    timer = Time.time + 0.2f;
                     fireClicked = true;
-                    // Shoot spends the round before checkhit tests ammo > 0. With one round left,
-                    // the round is used and the hit check then sees zero.
-                    Shoot();
+                    // checkhit tests ammo > 0 before Shoot spends the round, so the last round
+                    // fires.
                     checkhit();
+                    Shoot();
                 }
         }
     }
@@ -398,6 +396,7 @@ public class firebutton : MonoBehaviour
 
 
                         Debug.DrawLine(fwd, hit.point, Color.blue);
+                        enemyLife = hitsLeft.ContainsKey(hit.collider) ? hitsLeft[hit.collider] : 2;
 
 
                         // Each tag block below uses a plain if, not else-if. One collider has one
@@ -438,7 +437,7 @@ public class firebutton : MonoBehaviour
                                     Invoke("enemycounter", 0.5f);
                                     Destroy(hit.collider.gameObject, 1f);
                                 }
-                                // Resetting here makes the next enemy again need two body hits.
+                                // The killed enemy's count goes back to 2.
                                 enemyLife = 2;
                             }
 
@@ -504,10 +503,9 @@ public class firebutton : MonoBehaviour
                             bloodEffect = Instantiate(prefebBlood, hit.point, this.transform.rotation) as GameObject;
                             Destroy(bloodEffect, 1.2f);
                             enemyLife--;
-                            // Unlike the soldier1 block, this block leaves the collider enabled on
-                            // a kill.
                             if (enemyLife == 0)
                             {
+                                hit.collider.enabled = false;
                                 if (hit.collider.gameObject.name == "enemy")
                                 {
                                     enemyRagdoll =
@@ -832,6 +830,7 @@ public class firebutton : MonoBehaviour
                             hit.collider.gameObject.GetComponent<Animation>().Play("Daying_on_belt", PlayMode.StopAll);
                             Destroy(hit.collider.gameObject, 2.7f);
                         }
+                        hitsLeft[hit.collider] = enemyLife;
 
                     }
                 }
@@ -864,13 +863,11 @@ public class firebutton : MonoBehaviour
         }
     }
     /// <summary>
-    /// The call adds one kill, then cancels every other pending enemycounter call. Kills scheduled
-    /// within the same 0.5 s window add only one.
+    /// The call adds one kill; each kill schedules its own call.
     /// </summary>
     public virtual void enemycounter()
     {
         enemys.enemycount++;
-        CancelInvoke("enemycounter");
     }
     /// <summary>
     /// The second half of the pulse: small button, with the timer back to 2.

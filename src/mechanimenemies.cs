@@ -52,6 +52,9 @@ public class mechanimenemies : MonoBehaviour
 		if (Vector3.Distance (model.position, player.position) > attackDist)
 		{
 			isEnemyHitPlayer=false;
+			// Out of range the shots stop; Attack starts them again back in range.
+			CancelInvoke("Anim");
+			isAttackAnimationStart=false;
 			model.rotation = Quaternion.Slerp (model.rotation, Quaternion.LookRotation (player.position -model.position), Time.deltaTime * localSpeed );
 			// Keep only yaw so the enemy never tilts toward a player standing higher or lower.
 			model.eulerAngles = new Vector3(0,model.eulerAngles.y,0);

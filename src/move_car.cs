@@ -45,9 +45,9 @@ public class move_car : MonoBehaviour
 	{
 		 wheels = GameObject.FindGameObjectsWithTag("wheel");
        
+        transform.Translate(0, 0, Time.deltaTime * speed);
 		foreach (GameObject wheel in wheels)
         {
-            transform.Translate(0, 0, Time.deltaTime * speed);
            
            GetComponent<AudioSource>().PlayOneShot(carAudio,2);
            
@@ -97,7 +97,8 @@ public class move_car : MonoBehaviour
 		// Layer 1 lets the reload play over base-layer animations.
 		player.GetComponent<Animation>()["Reload_"].layer=1;
 		player.GetComponent<Animation>().Play("Reload_");
-		GetComponent<AudioSource>().PlayOneShot(ReloadSound);
+		// The car's own source is muted, so the reload sound plays at the player.
+		AudioSource.PlayClipAtPoint(ReloadSound, player.transform.position);
 		
 		Invoke("playerMove",4);
 	}

@@ -71,9 +71,15 @@ public class movetowards : MonoBehaviour {
 		    // space.
 		    float speed = 20f * Time.deltaTime;
 		transform.Translate(Vector3.forward * speed);
-		 
-		// Tag lookups are refreshed every frame, so the collision works on the snapshot from the
-		// last Update. Enemies spawned after that frame are not in the blast.
+	}
+   
+   void OnCollisionEnter(Collision col){
+	// Setting the trail time to zero clears the trail at once, so it does not keep drawing behind
+	// the rocket after impact.
+	transform.gameObject.GetComponentInChildren<TrailRenderer>().time=0;
+	// Only the first contact explodes: the rocket stops touching anything after it.
+	GetComponent<Collider>().enabled=false;
+	// The enemies are looked up at the contact, so the blast sees those alive at that moment.
 		rifleenemies=GameObject.FindGameObjectsWithTag("rifleenemy");
 		rifleenemies2=GameObject.FindGameObjectsWithTag("rifleenemy2");
 		gunenemies=GameObject.FindGameObjectsWithTag("gunenemy");
@@ -87,12 +93,6 @@ public class movetowards : MonoBehaviour {
 		Hillrifleenemy1=GameObject.FindGameObjectsWithTag("Hillrifleenemy");
 		Hillrifleenemy2=GameObject.FindGameObjectsWithTag("Hillrifleenemy2");
 		Hillrifleenemy3=GameObject.FindGameObjectsWithTag("Hillrifleenemy3");
-	}
-   
-   void OnCollisionEnter(Collision col){
-	// Setting the trail time to zero clears the trail at once, so it does not keep drawing behind
-	// the rocket after impact.
-	transform.gameObject.GetComponentInChildren<TrailRenderer>().time=0;
 
 	// In scene3, later contacts between this rocket and D_Terrain are ignored. The explosion and
 	// kills below still run for this contact.
@@ -110,9 +110,9 @@ public class movetowards : MonoBehaviour {
 	Destroy(explosioneffect,5f);
 	
 	GetComponent<AudioSource>().PlayOneShot(explosionsound);
-	// The rocket object is looked up by its spawned name and removed after 4 seconds. This gives
-	// the one-shot sounds on its AudioSource time to finish.
-	Destroy(GameObject.Find("Rocket(Clone)"), 4);
+	// This rocket is removed after 4 seconds. This gives the one-shot sounds on its AudioSource
+	// time to finish.
+	Destroy(gameObject, 4);
 		for(i1=0; i1<rifleenemies.Length; i1++){
 			dist= Vector3.Distance(explosioneffect.transform.position, rifleenemies[i1].transform.position);
 			// Only a distance strictly below mindist counts as a hit. The empty branch skips

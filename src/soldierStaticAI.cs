@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Enemy that turns toward the player and attacks within attackDist. It lowers
-/// GameController.MAX_HEALTH on every frame that its ray reaches a collider tagged "player".
+/// GameController.MAX_HEALTH on every frame that its ray reaches a collider tagged "player", by an
+/// amount scaled to the frame time.
 /// </summary>
 [Serializable]
 public class soldierStaticAI : MonoBehaviour
@@ -125,7 +126,7 @@ public class soldierStaticAI : MonoBehaviour
 	public static bool boolmove;
 
 	[NonSerialized]
-	public static bool deathbool;
+	public bool deathbool;
 
 	public new virtual void Start()
 	{
@@ -183,27 +184,26 @@ public class soldierStaticAI : MonoBehaviour
 				print(hitInfo.collider.name);
 				if (hitInfo.collider.tag == "player")
 				{
-					// Damage is applied per frame and not scaled by Time.deltaTime: at 60 fps in
-					// scene3, 0.3 per frame is 18 per second. Unlisted levels do no damage but
-					// still set startAttack.
+					// Damage is scaled by Time.deltaTime, so it does not depend on frame rate: 18
+					// per second in scene3. Unlisted levels do no damage but still set startAttack.
 					if (UnityEngine.Application.loadedLevelName == "scene1")
 					{
-						GameController.MAX_HEALTH -= 0.2f;
+						GameController.MAX_HEALTH -= 12f * Time.deltaTime;
 					}
 					else if (UnityEngine.Application.loadedLevelName == "scene2")
 					{
-						GameController.MAX_HEALTH -= 0.2f;
+						GameController.MAX_HEALTH -= 12f * Time.deltaTime;
 					}
 					else if (UnityEngine.Application.loadedLevelName == "scene3")
 					{
-						GameController.MAX_HEALTH -= 0.3f;
+						GameController.MAX_HEALTH -= 18f * Time.deltaTime;
 					}
 					else if (UnityEngine.Application.loadedLevelName == "scene4")
 					{
-						GameController.MAX_HEALTH -= 0.6f;
+						GameController.MAX_HEALTH -= 36f * Time.deltaTime;
 					}
 					startAttack = true;
-					if (GameController.MAX_HEALTH == 0f)
+					if (GameController.MAX_HEALTH <= 0f)
 					{
 						bloodEffect = UnityEngine.Object.Instantiate(prefebBlood, hitInfo.point, base.transform.rotation) as GameObject;
 						UnityEngine.Object.Destroy(bloodEffect, 0.8f);
@@ -224,7 +224,7 @@ public class soldierStaticAI : MonoBehaviour
 		// enemyForDist, 60 by default and shared by all enemies.
 		if (Vector3.Distance(playerForDist.position, enemyForDist.position) <= (float)enemyActivationDistance)
 		{
-			if ((!model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || !model.GetComponent<Animation>().IsPlaying("Daying_on_back") || !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || !model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") || !model.GetComponent<Animation>().IsPlaying("Daying_squat") || !model.GetComponent<Animation>().IsPlaying("Daying_lying")) && (model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_squat") || model.GetComponent<Animation>().IsPlaying("Daying_lying")))
+			if ((!model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || !model.GetComponent<Animation>().IsPlaying("Daying_on_back") || !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || !model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") || !model.GetComponent<Animation>().IsPlaying("Daying_squat") || !model.GetComponent<Animation>().IsPlaying("Daying_lying")) && !(model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_squat") || model.GetComponent<Animation>().IsPlaying("Daying_lying")))
 			{
 				// Factor 9·deltaTime closes about 15% of the remaining angle per frame at 60 fps.
 				model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9f);
@@ -272,8 +272,8 @@ public class soldierStaticAI : MonoBehaviour
 	public virtual void death()
 	{
 		deathbool = true;
-		// Layer 50 ranks Die above the attack clip (1) and Butt_kick (30). deathbool is static, so
-		// every enemy skips the distance-triggered Attack from now on.
+		// Layer 50 ranks Die above the attack clip (1) and Butt_kick (30). From now on this enemy
+		// skips the distance-triggered Attack.
 		gameObject.GetComponent<Animation>()["Die"].layer = 50;
 		gameObject.GetComponent<Animation>().Play("Die", PlayMode.StopAll);
 		UnityEngine.Object.Destroy(gameObject, 5f);
@@ -296,9 +296,8 @@ public class soldierStaticAI : MonoBehaviour
 			model.GetComponent<Animation>()["Butt_kick"].layer = 30;
 			model.GetComponent<Animation>().Play("Butt_kick");
 			isRigidBodyAdd = true;
-			// This finds every object tagged "parachute" in the scene, not only this enemy's, and
-			// lets each fall with a Rigidbody.
-			parachuteEnemies = GameObject.FindGameObjectsWithTag("parachute");
+			// Only this enemy's own parachute is let fall with a Rigidbody.
+			parachuteEnemies = new GameObject[] { parachute };
 			foreach (GameObject parachuteEnemy in parachuteEnemies)
 			{
 				parachuteEnemy.transform.parent = null;
@@ -306,8 +305,7 @@ public class soldierStaticAI : MonoBehaviour
 				{
 					parachuteEnemy.AddComponent(typeof(Rigidbody));
 				}
-				// An invoke is queued once per parachute found, so AddBoxCollider may run several
-				// times; the delay depends on the model's tag.
+				// The delay depends on the model's tag.
 				if (model.gameObject.tag == "Hillrifleenemy" || model.gameObject.tag == "Hillrifleenemy2")
 				{
 					Invoke("AddBoxCollider", 1f);

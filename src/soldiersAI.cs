@@ -17,13 +17,13 @@ public class soldiersAI : MonoBehaviour
 	private bool isAttackAnimationStart;
 	public float attackDist = 5;
 	/// <summary>
-	/// Static fields are shared by every soldier in the scene, so one soldier setting deathbool
-	/// changes the attack check for all of them.
+	/// Static fields are shared by every soldier in the scene. deathbool is each soldier's own: it
+	/// ends only this soldier's attack.
 	/// </summary>
 	public static float currentHealth;
 	public static bool startEnemyPlayerAttack;
 	float ydec;
-	public static bool deathbool;
+	public bool deathbool;
 	void Start ()
 	{
 		// Remembers the inspector speed so it can be restored after Attack sets localSpeed to 0.
@@ -75,8 +75,8 @@ public class soldiersAI : MonoBehaviour
 
 			}
 		}
-		// Checked every frame after the chase block; once deathbool is set, no soldier attacks
-		// again until Start clears it.
+		// Checked every frame after the chase block; once deathbool is set, this soldier attacks
+		// no more.
 		if (Vector3.Distance (model.position, player.position) <= attackDist && !deathbool) {
 			localSpeed = 0;
 			Attack ();
@@ -143,16 +143,16 @@ public class soldiersAI : MonoBehaviour
 			if (Physics.Raycast (transform.position + new Vector3 (0, ydec, 0), direction, out hit)) {
 				if (hit.collider.tag == "player") {
 
-					// Damage is applied every frame the ray hits, so at 60 fps scene4 removes
-					// about 0.6 * 60 = 36 health per second.
+					// Damage is applied every frame the ray hits, scaled by the frame time, so
+					// scene4 removes 36 health per second whatever the frame rate.
 					if (Application.loadedLevelName == "scene1")
-						GameController.MAX_HEALTH -= 0.2f;
+						GameController.MAX_HEALTH -= 12f * Time.deltaTime;
 					else if (Application.loadedLevelName == "scene2")
-						GameController.MAX_HEALTH -= 0.2f;
+						GameController.MAX_HEALTH -= 12f * Time.deltaTime;
 					else if (Application.loadedLevelName == "scene3")
-						GameController.MAX_HEALTH -= 0.3f;
+						GameController.MAX_HEALTH -= 18f * Time.deltaTime;
 					else if (Application.loadedLevelName == "scene4")
-						GameController.MAX_HEALTH -= 0.6f;
+						GameController.MAX_HEALTH -= 36f * Time.deltaTime;
 					Vector3 inDirection = hit.point - transform.position;
 					Vector3 outDirection = Vector3.Reflect (inDirection, hit.normal);
 					Debug.DrawLine (transform.position, hit.point, Color.red);

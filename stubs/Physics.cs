@@ -76,7 +76,14 @@ namespace UnityEngine
 	{
 		public RigidbodyConstraints constraints;
 		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public void MovePosition(Vector3 p) => transform.position = p;
+
+		/// <summary>Moves to p along the axes whose position is not frozen.</summary>
+		public void MovePosition(Vector3 p)
+		{
+			Vector3 at = transform.position;
+			transform.position = new Vector3((constraints & RigidbodyConstraints.FreezePositionX) != 0 ? at.x : p.x,
+				(constraints & RigidbodyConstraints.FreezePositionY) != 0 ? at.y : p.y, (constraints & RigidbodyConstraints.FreezePositionZ) != 0 ? at.z : p.z);
+		}
 	}
 
 	public class Collision

@@ -20,6 +20,9 @@ public class EnemyTests
 		Host.Wait(2);
 		Assert.Equal(stopped, enemy.transform.position);
 		Assert.InRange(health - GameController.MAX_HEALTH, 0.7f, 1.1f);
+		enemy.transform.position = stopped + new Vector3(0, 0, 10);
+		Host.Wait(0.5f);
+		Assert.True(enemy.transform.position.z < stopped.z + 10);
 	}
 
 	[Fact]
@@ -33,6 +36,10 @@ public class EnemyTests
 		float health = GameController.MAX_HEALTH;
 		Host.Step(10);
 		Assert.InRange(health - GameController.MAX_HEALTH, 1.95f, 2.05f);
+		Time.timeScale = 0.5f;
+		health = GameController.MAX_HEALTH;
+		Host.Step(20);
+		Assert.InRange(health - GameController.MAX_HEALTH, 1.95f, 2.05f);
 		Game.Play("scene4");
 		Game.Find("gunenemyb").transform.position = new Vector3(3, 0, 8);
 		Host.Step();
@@ -40,10 +47,23 @@ public class EnemyTests
 		Host.Step(10);
 		Assert.InRange(health - GameController.MAX_HEALTH, 5.95f, 6.05f);
 		Assert.True(Game.Playing("gunenemyb", "Fire"));
+		Time.timeScale = 0.5f;
+		health = GameController.MAX_HEALTH;
+		Host.Step(20);
+		Assert.InRange(health - GameController.MAX_HEALTH, 5.95f, 6.05f);
+		Time.timeScale = 1;
+		GameObject wave4 = Game.Find("Enemies").GetComponent<enemys>().enemyCollection[4];
+		wave4.SetActive(true);
+		GameObject second = wave4.GetComponentInChildren<soldierStaticAI>().gameObject;
+		Host.Step();
+		Game.Find("gunenemyb").SendMessage("death");
+		second.transform.position = new Vector3(-3, 0, 8);
+		Host.Step();
+		Assert.True(second.GetComponent<Animation>().IsPlaying("Fire"));
 	}
 
 	[Fact]
-	public void Parachute_detach_unhooks_every_parachute_and_lets_it_fall()
+	public void Parachute_detach_unhooks_the_enemys_parachute_and_lets_it_fall()
 	{
 		Game.Load("scene3");
 		Game.Until(() => Game.Find("Parachute") != null, 10);
@@ -61,17 +81,18 @@ public class EnemyTests
 		Game.Until(() => Game.Find("Soldier") != null, 10);
 		Game.Hide("Enemy1a", "Enemy1b", "gunenemyb", "enemy");
 		GameObject soldier = Game.Find("Soldier");
-		Game.Hide("Soldier");
-		soldier.SetActive(true);
 		Vector3 start = soldier.transform.position;
 		Host.Wait(0.5f);
 		Assert.True(soldier.transform.position.z < start.z);
 		Game.Until(() => Game.Playing("Soldier", "Fire"), 5);
 		float health = GameController.MAX_HEALTH;
 		Host.Step(10);
-		Assert.InRange(health - GameController.MAX_HEALTH, 1.95f, 2.05f);
+		Assert.InRange(health - GameController.MAX_HEALTH, 3.95f, 4.05f);
 		soldier.SendMessage("death");
 		Assert.True(Game.Playing("Soldier", "Die"));
+		health = GameController.MAX_HEALTH;
+		Host.Step(10);
+		Assert.InRange(health - GameController.MAX_HEALTH, 1.95f, 2.05f);
 		Host.Wait(5.1f);
 		Assert.False(soldier);
 	}
@@ -91,6 +112,13 @@ public class EnemyTests
 		Host.Wait(2.1f);
 		Assert.Equal(2, animator.GetInteger("PlayerStatus"));
 		Assert.InRange(health - GameController.MAX_HEALTH, 0.75f, 0.85f);
+		animator.transform.position += new Vector3(-40, 0, 0);
+		health = GameController.MAX_HEALTH;
+		Host.Wait(1);
+		Assert.Equal(health, GameController.MAX_HEALTH);
+		Game.Until(() => animator.GetInteger("PlayerStatus") == 2, 5);
+		Host.Wait(1);
+		Assert.True(GameController.MAX_HEALTH < health);
 	}
 
 	[Fact]

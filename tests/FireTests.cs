@@ -48,6 +48,9 @@ public class FireTests
 		Host.SetPlatform(RuntimePlatform.WindowsEditor);
 		Host.Key(KeyCode.LeftControl);
 		Assert.Equal(49, firebutton.ammo);
+		Host.Hold(KeyCode.LeftControl, true);
+		Host.Wait(1);
+		Assert.InRange(firebutton.ammo, 44, 45);
 	}
 
 	[Fact]
@@ -68,15 +71,34 @@ public class FireTests
 	}
 
 	[Fact]
-	public void The_two_hit_counter_is_shared_by_every_enemy()
+	public void Each_enemy_needs_its_own_two_hits_and_kills_close_together_all_count()
 	{
 		Game.Play("scene1");
-		Game.Face(Game.Find("Enemy3"));
-		Game.Fire();
-		Game.Face(Game.Find("gunenemya"));
-		Game.Fire();
+		foreach (string name in new[] { "Enemy3", "gunenemya", "Enemy3", "gunenemya" })
+		{
+			Assert.False(Game.Playing("gunenemya", "MG_Die_on_back"));
+			Game.Face(Game.Find(name));
+			Game.Fire();
+		}
+		Assert.True(Game.Playing("Enemy3", "Daying_on_back"));
 		Assert.True(Game.Playing("gunenemya", "MG_Die_on_back"));
-		Assert.False(Game.Playing("Enemy3", "Daying_on_back"));
+		Host.Wait(0.6f);
+		Assert.Equal(2, enemys.enemycount);
+	}
+
+	[Fact]
+	public void A_killed_soldier_takes_no_more_hits_and_counts_once()
+	{
+		Game.Play("scene2");
+		GameObject soldier = GameObject.FindGameObjectsWithTag("soldier2")[0];
+		Game.Aim(soldier, 0.5f);
+		Game.Fire();
+		Game.Fire();
+		Assert.True(soldier.GetComponent<Animation>().IsPlaying("Die"));
+		Game.Fire();
+		Game.Fire();
+		Host.Wait(1);
+		Assert.Equal(1, enemys.enemycount);
 	}
 
 	[Fact]
@@ -181,6 +203,29 @@ public class FireTests
 		Assert.True(Game.Playing("gunenemya", "MG_Die_on_back"));
 		Assert.False(Game.Playing("Enemy3", "Daying_on_back"));
 		Host.Wait(4.1f);
+		Assert.Null(Game.Find("Rocket(Clone)"));
+	}
+
+	[Fact]
+	public void Each_rocket_explodes_once_at_its_first_contact_and_removes_itself()
+	{
+		Game.Play("scene1");
+		Vector3 muzzle = Game.Find("Muzzle").transform.position;
+		Game.Find("gunenemya").transform.position = muzzle + new Vector3(0, -1, 0.5f);
+		Game.Find("boxes").transform.position = muzzle + new Vector3(0, -1.5f, 3);
+		firebutton.grenadeTaken = true;
+		Game.Fire();
+		Host.Wait(0.5f);
+		Assert.True(Game.Playing("gunenemya", "MG_Die_on_back"));
+		Assert.Single(Host.Objects, o => o.name == "prefebexplosion(Clone)");
+		Host.Wait(4);
+		foreach (string name in new[] { "helicopter", "concrete" })
+		{
+			Game.Face(Game.Find(name));
+			firebutton.grenadeTaken = true;
+			Game.Fire();
+		}
+		Host.Wait(6);
 		Assert.Null(Game.Find("Rocket(Clone)"));
 	}
 

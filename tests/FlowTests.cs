@@ -134,7 +134,7 @@ public class FlowTests
 		move_car intro = car.GetComponent<move_car>();
 		Quaternion turned = wheel.transform.rotation;
 		Host.Wait(0.5f);
-		Assert.True(car.transform.position.x > -34);
+		Assert.True(car.transform.position.x > -12);
 		Assert.NotEqual(turned, wheel.transform.rotation);
 		Game.Until(() => car.GetComponent<AudioSource>().volume == 0, 3);
 		float stop = car.transform.position.x;

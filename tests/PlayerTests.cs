@@ -29,7 +29,9 @@ public class PlayerTests
 		Assert.Equal(at, player.position);
 		Host.Wait(1);
 		player.gameObject.SendMessage("RunForward");
-		Assert.True(Game.Playing("player", "Aim_run_forward"));
+		Assert.True(Game.Playing("player", "Run_forward") && Game.Playing("player", "Aim_run_forward"));
+		player.gameObject.SendMessage("RunLeft");
+		Assert.True(Game.Playing("player", "Run_forward") && Game.Playing("player", "Aim_run_left"));
 		player.gameObject.SendMessage("OnEndGame");
 		Touch(150, 290, 0.5f);
 		Assert.Equal(at, player.position);
@@ -57,7 +59,7 @@ public class PlayerTests
 		Host.Wait(0.3f);
 		Assert.InRange(camera.position.y, 0.3f, 2.7f);
 		Host.Wait(0.7f);
-		Assert.InRange(car.position.x - camera.position.x, 2, 8);
+		Assert.InRange(car.position.x - camera.position.x, 1, 1.5f);
 		Host.Wait(2);
 		Assert.Equal(car.position.x, camera.position.x, 1);
 		Assert.Equal(0, camera.position.y, 1);
