@@ -127,7 +127,7 @@ public class soldierStaticAI : MonoBehaviour
 	[NonSerialized]
 	public bool deathbool;
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		isRigidBodyAdd = false;
 		iscolliderAdd = false;
@@ -135,7 +135,7 @@ public class soldierStaticAI : MonoBehaviour
 		// tempspeed keeps the inspector speed so localSpeed can be restored after an attack sets
 		// it to 0.
 		tempspeed = localSpeed;
-		if (!(_me != null))
+		if (!_me)
 		{
 			_me = transform;
 		}
@@ -150,8 +150,8 @@ public class soldierStaticAI : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector3 vector = player.position - base.transform.position;
-		RaycastHit hitInfo = default(RaycastHit);
+		Vector3 toPlayer = player.position - transform.position;
+		RaycastHit hitInfo;
 		// This runs before the pause check below, so the attack can start from distance alone even
 		// while paused.
 		if (Vector3.Distance(model.position, player.position) <= attackDist && !deathbool)
@@ -164,48 +164,48 @@ public class soldierStaticAI : MonoBehaviour
 		{
 			// ydec raises the ray origin for each level. A level not listed keeps the previous
 			// value, which starts at 0.
-			if (UnityEngine.Application.loadedLevelName == "scene1")
+			if (Application.loadedLevelName == "scene1")
 			{
 				ydec = 2f;
 			}
-			else if (UnityEngine.Application.loadedLevelName == "scene2" || UnityEngine.Application.loadedLevelName == "scene3")
+			else if (Application.loadedLevelName == "scene2" || Application.loadedLevelName == "scene3")
 			{
 				ydec = 0.7f;
 			}
-			else if (UnityEngine.Application.loadedLevelName == "scene4")
+			else if (Application.loadedLevelName == "scene4")
 			{
 				ydec = 0.7f;
 			}
 			// The ray toward the player has no length limit, and the first collider hit decides
 			// whether the enemy sees the player.
-			if (Physics.Raycast(base.transform.position + new Vector3(0f, ydec, 0f), vector, out hitInfo))
+			if (Physics.Raycast(transform.position + new Vector3(0f, ydec, 0f), toPlayer, out hitInfo))
 			{
 				print(hitInfo.collider.name);
 				if (hitInfo.collider.tag == "player")
 				{
 					// Damage is scaled by Time.deltaTime, so it does not depend on frame rate: 18
 					// per second in scene3. Unlisted levels do no damage but still set startAttack.
-					if (UnityEngine.Application.loadedLevelName == "scene1")
+					if (Application.loadedLevelName == "scene1")
 					{
 						GameController.MAX_HEALTH -= 12f * Time.deltaTime;
 					}
-					else if (UnityEngine.Application.loadedLevelName == "scene2")
+					else if (Application.loadedLevelName == "scene2")
 					{
 						GameController.MAX_HEALTH -= 12f * Time.deltaTime;
 					}
-					else if (UnityEngine.Application.loadedLevelName == "scene3")
+					else if (Application.loadedLevelName == "scene3")
 					{
 						GameController.MAX_HEALTH -= 18f * Time.deltaTime;
 					}
-					else if (UnityEngine.Application.loadedLevelName == "scene4")
+					else if (Application.loadedLevelName == "scene4")
 					{
 						GameController.MAX_HEALTH -= 36f * Time.deltaTime;
 					}
 					startAttack = true;
 					if (GameController.MAX_HEALTH <= 0f)
 					{
-						bloodEffect = UnityEngine.Object.Instantiate(prefebBlood, hitInfo.point, base.transform.rotation) as GameObject;
-						UnityEngine.Object.Destroy(bloodEffect, 0.8f);
+						bloodEffect = Instantiate(prefebBlood, hitInfo.point, transform.rotation) as GameObject;
+						Destroy(bloodEffect, 0.8f);
 					}
 				}
 				else
@@ -213,15 +213,15 @@ public class soldierStaticAI : MonoBehaviour
 					startAttack = false;
 				}
 				// The reflected ray is only drawn in the Scene view and has no effect on gameplay.
-				Vector3 vector2 = hitInfo.point - base.transform.position;
-				Vector3 vector3 = Vector3.Reflect(vector2, hitInfo.normal);
-				Debug.DrawLine(base.transform.position, hitInfo.point, Color.red);
-				Debug.DrawRay(hitInfo.point, vector3, Color.green);
+				Vector3 toHit = hitInfo.point - transform.position;
+				Vector3 reflection = Vector3.Reflect(toHit, hitInfo.normal);
+				Debug.DrawLine(transform.position, hitInfo.point, Color.red);
+				Debug.DrawRay(hitInfo.point, reflection, Color.green);
 			}
 		}
 		// Everything below runs only while playerForDist is within enemyActivationDistance of
 		// enemyForDist, 60 by default and shared by all enemies.
-		if (Vector3.Distance(playerForDist.position, enemyForDist.position) <= (float)enemyActivationDistance)
+		if (Vector3.Distance(playerForDist.position, enemyForDist.position) <= enemyActivationDistance)
 		{
 			if ((!model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || !model.GetComponent<Animation>().IsPlaying("Daying_on_back") || !model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || !model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") || !model.GetComponent<Animation>().IsPlaying("Daying_squat") || !model.GetComponent<Animation>().IsPlaying("Daying_lying")) && !(model.GetComponent<Animation>().IsPlaying("Daying_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_back") || model.GetComponent<Animation>().IsPlaying("MG_Die_on_belt") || model.GetComponent<Animation>().IsPlaying("Daying_squat") || model.GetComponent<Animation>().IsPlaying("Daying_lying")))
 			{
@@ -275,7 +275,7 @@ public class soldierStaticAI : MonoBehaviour
 		// skips the distance-triggered Attack.
 		gameObject.GetComponent<Animation>()["Die"].layer = 50;
 		gameObject.GetComponent<Animation>().Play("Die", PlayMode.StopAll);
-		UnityEngine.Object.Destroy(gameObject, 5f);
+		Destroy(gameObject, 5f);
 	}
 
 	public virtual void Anim()
@@ -283,8 +283,8 @@ public class soldierStaticAI : MonoBehaviour
 		// The flash shows only while the attack clip plays and Die does not, and it lasts 0.07 s.
 		if (model.GetComponent<Animation>().IsPlaying(attackAnim.name) && !model.GetComponent<Animation>().IsPlaying("Die"))
 		{
-			GameObject original = UnityEngine.Object.Instantiate(muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation) as GameObject;
-			UnityEngine.Object.Destroy(original, 0.07f);
+			GameObject flash = Instantiate(muzzelFlash, muzzelFlashPosition.transform.position, muzzelFlashPosition.transform.rotation) as GameObject;
+			Destroy(flash, 0.07f);
 		}
 	}
 
@@ -300,7 +300,7 @@ public class soldierStaticAI : MonoBehaviour
 			foreach (GameObject parachuteEnemy in parachuteEnemies)
 			{
 				parachuteEnemy.transform.parent = null;
-				if ((Rigidbody)parachuteEnemy.GetComponent(typeof(Rigidbody)) == null)
+				if (parachuteEnemy.GetComponent(typeof(Rigidbody)) == null)
 				{
 					parachuteEnemy.AddComponent(typeof(Rigidbody));
 				}
@@ -322,11 +322,10 @@ public class soldierStaticAI : MonoBehaviour
 		// If the model has been deactivated by then, the colliders stay disabled.
 		if (model.gameObject.activeInHierarchy)
 		{
-			GameObject[] array = parachuteEnemies;
-			foreach (GameObject gameObject in array)
+			foreach (GameObject parachuteEnemy in parachuteEnemies)
 			{
-				gameObject.GetComponent<Collider>().enabled = true;
-				Physics.IgnoreCollision(gameObject.GetComponent<Collider>(), GetComponent<Collider>());
+				parachuteEnemy.GetComponent<Collider>().enabled = true;
+				Physics.IgnoreCollision(parachuteEnemy.GetComponent<Collider>(), GetComponent<Collider>());
 			}
 		}
 	}
@@ -361,16 +360,15 @@ public class soldierStaticAI : MonoBehaviour
 	public virtual void EnemyHitPlayer()
 	{
 		// The integer Range excludes its upper bound, giving 0 or 1 with equal chance.
-		int num = UnityEngine.Random.Range(0, 2);
-		if (num == 0)
+		if (UnityEngine.Random.Range(0, 2) == 0)
 		{
 			// Sound plays only when the "SoundOn" preference holds the exact string "True".
-			if (UnityEngine.PlayerPrefs.GetString("SoundOn") == "True")
+			if (PlayerPrefs.GetString("SoundOn") == "True")
 			{
 				GetComponent<AudioSource>().PlayOneShot(enemyAttack1, 0.5f);
 			}
 		}
-		else if (UnityEngine.PlayerPrefs.GetString("SoundOn") == "True")
+		else if (PlayerPrefs.GetString("SoundOn") == "True")
 		{
 			GetComponent<AudioSource>().PlayOneShot(enemyAttack2, 0.35f);
 		}
