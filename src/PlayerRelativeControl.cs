@@ -1,11 +1,12 @@
 using System;
+using UnityEngine;
 
 /// <summary>
 /// Moves and turns the player, and sets up and cross-fades the running animations.
 /// </summary>
 [Serializable]
-[UnityEngine.RequireComponent(typeof(UnityEngine.CharacterController))]
-public class PlayerRelativeControl : UnityEngine.MonoBehaviour
+[RequireComponent(typeof(CharacterController))]
+public class PlayerRelativeControl : MonoBehaviour
 {
     public Joystick moveJoystick;
     public Joystick rotateJoystick;
@@ -14,47 +15,47 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour
     public float sidestepSpeed = 1f;
     public float jumpSpeed = 8f;
     public float inAirMultiplier = 0.25f;
-    public UnityEngine.Vector2 rotationSpeed = new UnityEngine.Vector2(50f, 25f);
-    private UnityEngine.Transform thisTransform;
-    private UnityEngine.CharacterController character;
-    private UnityEngine.Vector3 cameraVelocity;
-    private UnityEngine.Vector3 velocity;
-    public UnityEngine.AnimationClip runPlayerForwAnim;
-    public UnityEngine.AnimationClip runPlayerBackAnim;
-    public UnityEngine.AnimationClip runPlayerAimForwAnim;
-    public UnityEngine.AnimationClip runPlayerAimBackAnim;
-    public UnityEngine.AnimationClip runPlayerAimRightAnim;
-    public UnityEngine.AnimationClip runPlayerAimLeftAnim;
-    public UnityEngine.AnimationClip idlePlayerAnim;
-    public UnityEngine.AnimationClip shootFrontPlayerAnim;
-    public UnityEngine.AnimationClip deathAnim;
-    public UnityEngine.AnimationClip reloadAnim;
-    public UnityEngine.AnimationClip takeAnim;
-    public UnityEngine.AnimationClip crouchAnim;
+    public Vector2 rotationSpeed = new Vector2(50f, 25f);
+    private Transform thisTransform;
+    private CharacterController character;
+    private Vector3 cameraVelocity;
+    private Vector3 velocity;
+    public AnimationClip runPlayerForwAnim;
+    public AnimationClip runPlayerBackAnim;
+    public AnimationClip runPlayerAimForwAnim;
+    public AnimationClip runPlayerAimBackAnim;
+    public AnimationClip runPlayerAimRightAnim;
+    public AnimationClip runPlayerAimLeftAnim;
+    public AnimationClip idlePlayerAnim;
+    public AnimationClip shootFrontPlayerAnim;
+    public AnimationClip deathAnim;
+    public AnimationClip reloadAnim;
+    public AnimationClip takeAnim;
+    public AnimationClip crouchAnim;
     private bool isEnabled;
-    public UnityEngine.AudioClip ReloadSound;
+    public AudioClip ReloadSound;
 
     public virtual void Start()
     {
         // Resets time scale so that a pause left over from an earlier scene does not freeze this
         // one.
-        UnityEngine.Time.timeScale = 1f;
+        Time.timeScale = 1f;
         // Death plays once and does not loop.
-        deathAnim.wrapMode = UnityEngine.WrapMode.Once;
-        thisTransform = (UnityEngine.Transform)GetComponent(typeof(UnityEngine.Transform));
-        character = (UnityEngine.CharacterController)GetComponent(typeof(UnityEngine.CharacterController));
+        deathAnim.wrapMode = WrapMode.Once;
+        thisTransform = (Transform)GetComponent(typeof(Transform));
+        character = (CharacterController)GetComponent(typeof(CharacterController));
         // Each clip gets its own layer, and higher layers take precedence when clips blend. Every
         // clip named here must exist on the "player" Animation, or the lookup fails.
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[runPlayerForwAnim.name].layer = 10;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[runPlayerBackAnim.name].layer = 11;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[runPlayerAimForwAnim.name].layer = 12;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[runPlayerAimBackAnim.name].layer = 13;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[runPlayerAimRightAnim.name].layer = 14;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[runPlayerAimLeftAnim.name].layer = 15;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[idlePlayerAnim.name].layer = 16;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[shootFrontPlayerAnim.name].layer = 20;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[reloadAnim.name].layer = 21;
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>()[takeAnim.name].layer = 27;
+        GameObject.Find("player").GetComponent<Animation>()[runPlayerForwAnim.name].layer = 10;
+        GameObject.Find("player").GetComponent<Animation>()[runPlayerBackAnim.name].layer = 11;
+        GameObject.Find("player").GetComponent<Animation>()[runPlayerAimForwAnim.name].layer = 12;
+        GameObject.Find("player").GetComponent<Animation>()[runPlayerAimBackAnim.name].layer = 13;
+        GameObject.Find("player").GetComponent<Animation>()[runPlayerAimRightAnim.name].layer = 14;
+        GameObject.Find("player").GetComponent<Animation>()[runPlayerAimLeftAnim.name].layer = 15;
+        GameObject.Find("player").GetComponent<Animation>()[idlePlayerAnim.name].layer = 16;
+        GameObject.Find("player").GetComponent<Animation>()[shootFrontPlayerAnim.name].layer = 20;
+        GameObject.Find("player").GetComponent<Animation>()[reloadAnim.name].layer = 21;
+        GameObject.Find("player").GetComponent<Animation>()[takeAnim.name].layer = 27;
     }
 
     /// <summary>
@@ -72,19 +73,19 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour
         // While the reload clip is playing the whole movement block is skipped, so the player
         // neither moves nor turns, and gravity is not applied either. The "player" object is
         // looked up on every frame.
-        if (!UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().IsPlaying(reloadAnim.name))
+        if (!GameObject.Find("player").GetComponent<Animation>().IsPlaying(reloadAnim.name))
         {
-            var desiredMove = default(UnityEngine.Vector3);
+            Vector3 desiredMove;
 
             // Keyboard axes are read only in the Windows editor and the Metro players. Every other
             // platform reads the on-screen stick.
-            if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.MetroPlayerX64 || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.MetroPlayerX86)
+            if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.MetroPlayerX64 || Application.platform == RuntimePlatform.MetroPlayerX86)
             {
-                desiredMove = thisTransform.TransformDirection(new UnityEngine.Vector3(UnityEngine.Input.GetAxis("Horizontal"), 0, UnityEngine.Input.GetAxis("Vertical")));
+                desiredMove = thisTransform.TransformDirection(new Vector3(Input.GetAxis("Horizontal"), 0, Input.GetAxis("Vertical")));
             }
             else
             {
-                desiredMove = thisTransform.TransformDirection(new UnityEngine.Vector3(moveJoystick.position.x, 0, moveJoystick.position.y));
+                desiredMove = thisTransform.TransformDirection(new Vector3(moveJoystick.position.x, 0, moveJoystick.position.y));
             }
 
             // Flatten, then normalize, so the move speed is one unit per second whatever the stick
@@ -96,17 +97,17 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour
             // Apply momentum
             desiredMove += velocity;
             // Apply gravity
-            desiredMove += UnityEngine.Physics.gravity;
+            desiredMove += Physics.gravity;
             // Scaling comes after gravity is added, so gravity acts as a fixed fall speed rather
             // than an acceleration. At 60 fps with full input and the default -9.81 gravity, the
             // step is about 1/60 m sideways and 0.16 m down.
-            desiredMove *= UnityEngine.Time.deltaTime;
+            desiredMove *= Time.deltaTime;
 
             // Move the controller
             character.Move(desiredMove);
 
             if (character.isGrounded)
-                velocity = UnityEngine.Vector3.zero;
+                velocity = Vector3.zero;
 
             // Turning is allowed only while grounded, so the player cannot turn in the air.
             if (character.isGrounded)
@@ -118,36 +119,36 @@ public class PlayerRelativeControl : UnityEngine.MonoBehaviour
                 rotate.x = rotate.x * rotationSpeed.x;
                 rotate.y = rotate.y * rotationSpeed.y;
 
-                rotate *= UnityEngine.Time.deltaTime;
+                rotate *= Time.deltaTime;
 
-                thisTransform.Rotate(0f, rotate.x, 0f, UnityEngine.Space.World);
+                thisTransform.Rotate(0f, rotate.x, 0f, Space.World);
             }
         }
     }
 
     public virtual void RunForward()
     {
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerAimForwAnim.name, 0.5f, UnityEngine.PlayMode.StopSameLayer);
+        GameObject.Find("player").GetComponent<Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, PlayMode.StopAll);
+        GameObject.Find("player").GetComponent<Animation>().CrossFade(runPlayerAimForwAnim.name, 0.5f, PlayMode.StopSameLayer);
     }
 
     public virtual void RunBackward()
     {
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerBackAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerAimBackAnim.name, 0.5f, UnityEngine.PlayMode.StopSameLayer);
+        GameObject.Find("player").GetComponent<Animation>().CrossFade(runPlayerBackAnim.name, 0.5f, PlayMode.StopAll);
+        GameObject.Find("player").GetComponent<Animation>().CrossFade(runPlayerAimBackAnim.name, 0.5f, PlayMode.StopSameLayer);
     }
 
     public virtual void RunLeft()
     {
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
+        GameObject.Find("player").GetComponent<Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, PlayMode.StopAll);
         // Left and right aim clips start at once with no fade.
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().Play(runPlayerAimLeftAnim.name, UnityEngine.PlayMode.StopSameLayer);
+        GameObject.Find("player").GetComponent<Animation>().Play(runPlayerAimLeftAnim.name, PlayMode.StopSameLayer);
     }
 
     public virtual void RunRight()
     {
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, UnityEngine.PlayMode.StopAll);
-        UnityEngine.GameObject.Find("player").GetComponent<UnityEngine.Animation>().Play(runPlayerAimRightAnim.name, UnityEngine.PlayMode.StopSameLayer);
+        GameObject.Find("player").GetComponent<Animation>().CrossFade(runPlayerForwAnim.name, 0.5f, PlayMode.StopAll);
+        GameObject.Find("player").GetComponent<Animation>().Play(runPlayerAimRightAnim.name, PlayMode.StopSameLayer);
     }
 
     public virtual void PlayerDeathAnim()
