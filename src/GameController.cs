@@ -99,7 +99,7 @@ public class GameController : MonoBehaviour {
 	death,dontzoomsecondcam;
 	//boolean to check player is in snipper view or not
 	public static bool sniperView;
-	private bool zoomfastin,bbb;
+	private bool zoomfastin,leftScope;
 	public static bool zoom;
 	public GameObject explosion;
 	//bool for offscope
@@ -156,7 +156,7 @@ public class GameController : MonoBehaviour {
 	public static bool LevelClearMessage;
 
 	
-	public GameController():base() {
+	public GameController() {
 		INITIAL_HEALTH = 1000;
 	}
  
@@ -175,9 +175,9 @@ public class GameController : MonoBehaviour {
 		Shop = false;
 		showfirebtn = false;
 		LevelClearMessage = false;
-		smallshoprect = new Rect(Screen.width * 0.93f , (float)Screen.height * ((float)0) , Screen.width * 0.06f , Screen.width * 0.06f );
+		smallshoprect = new Rect(Screen.width * 0.93f , Screen.height * 0 , Screen.width * 0.06f , Screen.width * 0.06f );
 		bigshoprect = new Rect(Screen.width * 0.925f , Screen.height * -0.005f , Screen.width * 0.07f , Screen.width * 0.07f );
-		smallpauseRect = new Rect((float)0, (float)(Screen.height*0),Screen.width*0.06f,Screen.width*0.06f);
+		smallpauseRect = new Rect(0, Screen.height*0,Screen.width*0.06f,Screen.width*0.06f);
 		bigpauseRect = new Rect(0-0.005f,Screen.height*-0.005f,Screen.width*0.07f,Screen.width*0.07f);
 		
 		// Button height is a third of the width, so the 3:1 ratio holds on any screen. At 1280
@@ -258,10 +258,10 @@ public class GameController : MonoBehaviour {
 		Time.timeScale=1f;
 		loadResources();
 		
-		MAX_HEALTH=1000;
+		MAX_HEALTH=INITIAL_HEALTH;
 		isPause=false;
 		isGameOver=false;
-		currentHealth=1000;
+		currentHealth=INITIAL_HEALTH;
 		// SoundOn holds the strings "True" or "False". Any other value, including a missing key,
 		// is rewritten as "True" with full volume.
 		if(PlayerPrefs.GetString("SoundOn")=="False")
@@ -279,7 +279,6 @@ public class GameController : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update(){		
-		bool a = true;
 		if(Input.GetKeyDown(KeyCode.H))
 			currentHealth+=500;
 		if(Input.GetKeyDown(KeyCode.Escape)){
@@ -300,12 +299,12 @@ public class GameController : MonoBehaviour {
 			}
 		
 	}
-		// bbb is only ever set to true in this class. After the first scope exit, the field of
+		// leftScope is only ever set to true in this class. After the first scope exit, the field of
 		// view is pulled toward 25 every frame whenever it is not zooming in. Setting zoom to true
 		// on death stops both Lerps.
-		if(zoomfastin ==a && !zoom)
+		if(zoomfastin && !zoom)
 			Camera.main.fieldOfView=Mathf.Lerp(Camera.main.fieldOfView,6,Time.deltaTime*4);
-		else if(!zoomfastin && bbb ==a && !zoom)
+		else if(!zoomfastin && leftScope && !zoom)
 			Camera.main.fieldOfView=Mathf.Lerp(Camera.main.fieldOfView,25,Time.deltaTime*4);
 		
 	}
@@ -327,7 +326,6 @@ public class GameController : MonoBehaviour {
 	}
 	//Function called for display on device screen
 	public virtual void OnGUI(){
-		bool w = true;
 	    // Hovering swaps in the larger rect, which is 0.5% further out and 2% wider, to enlarge
 	    // the button. On touch devices mousePosition follows the touch.
 	    pauserect=smallpauseRect;
@@ -401,7 +399,7 @@ public class GameController : MonoBehaviour {
 					{
 						sniperView=false;
 						Invoke("zoomfastinfalse",0);
-						bbb=true;
+						leftScope=true;
 					}
 				}
 
@@ -450,11 +448,11 @@ public class GameController : MonoBehaviour {
 				// Example: Screen.height 720 gives btnHealthWidth 240, so full health gives
 				// 1000/1000*240/1.23 ≈ 195 px.
 				if(MAX_HEALTH== INITIAL_HEALTH)
-					wid = MAX_HEALTH/1000*btnHealthWidth/1.23f;
+					wid = MAX_HEALTH/INITIAL_HEALTH*btnHealthWidth/1.23f;
 				else
 				{
 					currentHealth = MAX_HEALTH;
-					wid = currentHealth/1000*btnHealthWidth/1.23f;
+					wid = currentHealth/INITIAL_HEALTH*btnHealthWidth/1.23f;
 				}
 				
 				GUI.DrawTexture(new Rect(btnHealthX,btnHealthY,btnHealthWidth,btnHealthHeight),clockBG);
@@ -470,7 +468,7 @@ public class GameController : MonoBehaviour {
 				isPause=true;
 			}
 			
-			if(!showInAppScreen &&showcrossAir==w && !zoomfastin)
+			if(!showInAppScreen &&showcrossAir && !zoomfastin)
 				GUI.DrawTexture(new Rect(Screen.width * 0.47f ,Screen.height * 0.46f , Screen.width *0.05f , Screen.width *0.05f ),crosshair);
 		}
 		// While paused, this re-applies timeScale 0, mute and the hidden HUD on every GUI event,
