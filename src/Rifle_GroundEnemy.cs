@@ -113,15 +113,14 @@ public class Rifle_GroundEnemy : MonoBehaviour
 	
 	public virtual void  Attack ()
 	{
-		var w=true;
 		// GameObject.Find returns null when no object is named "player", and .transform then
 		// throws.
 		target = GameObject.Find("player").transform;
-		Vector3 vector = (target.position-transform.position);
+		Vector3 toTarget = (target.position-transform.position);
         
 		// Scaling the vector by 2 does not change its direction. Clearing x and z keeps only the
 		// rotation about the vertical axis.
-		Quaternion rotation = Quaternion.LookRotation(vector*2f);
+		Quaternion rotation = Quaternion.LookRotation(toTarget*2f);
 		rotation.x = 0;
 		rotation.z = 0;
         
@@ -130,7 +129,7 @@ public class Rifle_GroundEnemy : MonoBehaviour
 		
 		// The flag is static, so one assignment starts or stops firing for every rifle enemy at
 		// once.
-		if(startEnemyPlayerAttack==w){
+		if(startEnemyPlayerAttack){
 			model.GetComponent<Animation>().Stop(moveAnim.name);
 			model.GetComponent<Animation>().Stop(idleAnim.name);
 		model.GetComponent<Animation>()[attackAnim.name].layer = 9;
@@ -178,7 +177,7 @@ public class Rifle_GroundEnemy : MonoBehaviour
 			Destroy(flash, 0.07f);
 			
 			
-			Vector3 vector = player.position-transform.position;
+			Vector3 toPlayer = player.position-transform.position;
 			RaycastHit hitTemp;
 			
 			// The ray origin is raised per scene. For other scenes ydec keeps its last value,
@@ -190,7 +189,7 @@ public class Rifle_GroundEnemy : MonoBehaviour
 			
 			// The ray has no length limit and stops at the first collider. Damage applies only if
 			// that collider is the player.
-			if(Physics.Raycast(transform.position + new Vector3(0,ydec,0), vector, out hitTemp)){
+			if(Physics.Raycast(transform.position + new Vector3(0,ydec,0), toPlayer, out hitTemp)){
 				if(hitTemp.collider.tag == "player"){
 					if(Application.loadedLevelName=="scene1"){
 						// Every 0.5 s shot costs 0.2 in scene1 and scene2 and 0.3 in scene3, so

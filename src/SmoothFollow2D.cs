@@ -12,7 +12,7 @@ public class SmoothFollow2D : MonoBehaviour
 
 	private Vector2 velocity;
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		thisTransform = transform;
 	}
@@ -25,7 +25,7 @@ public class SmoothFollow2D : MonoBehaviour
 		Vector3 position = thisTransform.position;
 		thisTransform.position = new Vector3(x, position.y, position.z);
 		float y = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
-		Vector3 position2 = thisTransform.position;
-		thisTransform.position = new Vector3(position2.x, y, position2.z);
+		position = thisTransform.position;
+		thisTransform.position = new Vector3(position.x, y, position.z);
 	}
 }

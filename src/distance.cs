@@ -22,11 +22,11 @@ public class distance : MonoBehaviour {
 	/// drops its parachute a second later. This is skipped while a death clip is playing, so a
 	/// dying enemy is not revived into a reload.
 	/// </summary>
-	public virtual void OnCollisionEnter (Collision collider){
+	public virtual void OnCollisionEnter (Collision collision){
 	
 	
 	
-	if(collider.gameObject.tag == "Terrain"){
+	if(collision.gameObject.tag == "Terrain"){
 	
 	entered = true;
 	model.GetComponent<Animation>()["Reload_standing"].layer = 30;

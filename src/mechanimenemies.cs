@@ -93,17 +93,16 @@ public class mechanimenemies : MonoBehaviour
 	
 	public void Attack ()
 	{
-		bool value = true;
 		target = GameObject.Find("player").transform;
-        Vector3 target1 = target.position - transform.position;
-        Quaternion rotation = Quaternion.LookRotation(target1 * 2);
+        Vector3 toTarget = target.position - transform.position;
+        Quaternion rotation = Quaternion.LookRotation(toTarget * 2);
 
         rotation.x = 0;
         rotation.z=0;
          transform.rotation = rotation;
 		// Firing waits for the static startEnemyPlayerAttack flag. isAttackAnimationStart keeps
 		// InvokeRepeating from stacking, so Anim runs once every 0.5 s.
-		if(	startEnemyPlayerAttack==value)
+		if(	startEnemyPlayerAttack)
 		{
 		animator.SetInteger("PlayerStatus",animationValue1);
 			if(!isAttackAnimationStart)
