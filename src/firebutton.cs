@@ -332,10 +332,9 @@ public class firebutton : MonoBehaviour
         // is already cleared above.
         if (Physics.Raycast(ray, out hit, 200))
         {
-            Vector3 fwd = cube.transform.position;
 
 
-            Debug.DrawLine(fwd, hit.point, Color.blue);
+            Debug.DrawLine(cube.transform.position, hit.point, Color.blue);
             // The prefab spawns at the muzzle with this object's rotation, then LookAt turns it to
             // face the hit point.
             grenadeLauncherEffect =
@@ -392,10 +391,9 @@ public class firebutton : MonoBehaviour
                     ray = Camera.main.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0));
                     if (Physics.Raycast(ray, out hit, 200))
                     {
-                        Vector3 fwd = cube.transform.position;
 
 
-                        Debug.DrawLine(fwd, hit.point, Color.blue);
+                        Debug.DrawLine(cube.transform.position, hit.point, Color.blue);
                         enemyLife = hitsLeft.ContainsKey(hit.collider) ? hitsLeft[hit.collider] : 2;
 
 
